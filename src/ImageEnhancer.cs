@@ -118,7 +118,7 @@ namespace LanveVan
                     };
                 // Any LensSkin value not listed gets the Black Diamond palette, the only one
                 // marked as dark.
-                case LensSkin.BlackDiamond:
+                case LensSkin.ObsidianGray:
                 default:
                     return new SkinThemePalette
                     {
@@ -194,7 +194,7 @@ namespace LanveVan
                     swatchColor = Color.FromArgb(253, 224, 71);
                     break;
                 // Any LensSkin value not listed falls back to the Black Diamond colours.
-                case LensSkin.BlackDiamond:
+                case LensSkin.ObsidianGray:
                 default:
                     outerBorder = Color.FromArgb(255, 51, 65, 85);
                     innerGlow = Color.FromArgb(255, 203, 213, 225);
@@ -214,8 +214,8 @@ namespace LanveVan
         public static unsafe void ApplyFilter(Bitmap bmp, RenderEngine engine, int inkDepth)
         {
             if (bmp == null) return;
-            // Original returns before the licence check and before any locking.
-            if (engine == RenderEngine.Original) return;
+            // CrispSharp returns before the licence check and before any locking.
+            if (engine == RenderEngine.CrispSharp) return;
 
             int width = bmp.Width;
             int height = bmp.Height;

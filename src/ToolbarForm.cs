@@ -164,7 +164,7 @@ namespace LanveVan
             // Remaining time is clamped to 86399s so the badge never shows more than 23h 59m; for
             // example, 90000s left still reads 23h 59m. Outside the pre-trial mode the anchor is
             // left untouched.
-            if (LicenseSecurityManager.GetCurrentMode() == EntitlementMode.PreTrialOffer)
+            if (LicenseSecurityManager.GetCurrentMode() == EntitlementMode.Trial)
             {
                 long remainingSec = Math.Max(0, LicenseSecurityManager.GetTrialRemainingSecondsUtc());
                 if (remainingSec >= 86400) remainingSec = 86399;
@@ -760,7 +760,7 @@ namespace LanveVan
                 fg = Color.FromArgb(255, 3, 105, 161);
                 borderCol = Color.FromArgb(255, 125, 211, 252);
             }
-            else if (mode == EntitlementMode.PreTrialOffer)
+            else if (mode == EntitlementMode.Trial)
             {
                 // The badge counts down from trialEndUnixSec rather than asking the licence
                 // manager again, so the anchor must be re-synced whenever the entitlement changes.

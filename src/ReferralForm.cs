@@ -175,7 +175,7 @@ namespace LanveVan
 
             btnOpenActivation = new Button { Text = I18n.T("ref_open_act_btn"), Font = new Font("Microsoft YaHei UI", 12.5f, FontStyle.Bold), Bounds = new Rectangle(28, 326, 584, 46), FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
             // This dialog closes before the activation dialog opens.
-            btnOpenActivation.Click += (s, e) => { Close(); controller.ShowActivationModal(null); };
+            btnOpenActivation.Click += (s, e) => { Hide(); Close(); controller.ShowActivationModal(null); };
 
             bodyPanel.Controls.AddRange(new Control[] { txtPitch, btnCopy, lblRuleTitle, lblRuleDesc, btnOpenActivation });
 

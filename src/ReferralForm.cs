@@ -174,7 +174,8 @@ namespace LanveVan
             lblRuleDesc = new Label { Text = I18n.T("ref_rule_desc"), Font = new Font("Microsoft YaHei UI", 10.5f), Bounds = new Rectangle(26, 252, 588, 66), AutoEllipsis = true };
 
             btnOpenActivation = new Button { Text = I18n.T("ref_open_act_btn"), Font = new Font("Microsoft YaHei UI", 12.5f, FontStyle.Bold), Bounds = new Rectangle(28, 326, 584, 46), FlatStyle = FlatStyle.Flat, Cursor = Cursors.Hand };
-            // This dialog closes before the activation dialog opens.
+            // A modal dialog's loop only ends after this handler returns, so it is hidden first and
+            // the activation dialog never opens over it.
             btnOpenActivation.Click += (s, e) => { Hide(); Close(); controller.ShowActivationModal(null); };
 
             bodyPanel.Controls.AddRange(new Control[] { txtPitch, btnCopy, lblRuleTitle, lblRuleDesc, btnOpenActivation });

@@ -2512,10 +2512,12 @@ namespace LanveVan
         protected override void Dispose(bool disposing)
         {
             // The timer stops first, so no tick touches the overlays or bitmaps while they are
-            // being disposed.
+            // being disposed. The static language event would still reach this form; it is
+            // unhooked as the dialogs do.
             if (disposing)
             {
                 if (edgeCheckTimer != null) { edgeCheckTimer.Stop(); edgeCheckTimer.Dispose(); }
+                I18n.OnLanguageChanged -= OnSharedStateUpdated;
                 if (langPopupForm != null && !langPopupForm.IsDisposed) langPopupForm.Dispose();
                 if (miniOrbForm != null && !miniOrbForm.IsDisposed) miniOrbForm.Dispose();
                 if (this.surfaceGraphics != null) surfaceGraphics.Dispose();

@@ -273,12 +273,16 @@ BOOL UpdateLayeredWindow(void *hwnd, void *hdcDst, POINT *pptDst, SIZE *psize, v
     int w = psize ? psize->cx : (int)bw, h = psize ? psize->cy : (int)bh;
     if (sx < 0 || sy < 0 || w <= 0 || h <= 0 || sx + w > (int)bw || sy + h > (int)bh) return 0;
 
-    /* No compositor here: the image is blended over black with its alpha and the constant alpha. */
+    /* No compositor here: the image is blended over black with its alpha and the constant alpha,
+       and the pixels where that alpha comes to 0 are cut out of the top-level's bounding shape, so
+       what lies beneath shows there and takes the clicks. */
     GpRect rect = { sx, sy, w, h };
     BitmapData bd;
     memset(&bd, 0, sizeof bd);
     if (GdipBitmapLockBits(src->bitmap, &rect, ImageLockModeRead, PixelFormat32bppARGB, &bd) != 0) return 0;
     uint32_t *pix = malloc((size_t)w * h * 4);
+    int mstride = (w + 7) / 8;
+    unsigned char *mask = calloc((size_t)mstride * h, 1);
     unsigned sca = pblend ? pblend->SourceConstantAlpha : 255;
     int per_pixel = (flags & ULW_ALPHA) && pblend && (pblend->AlphaFormat & AC_SRC_ALPHA);
     if (!(flags & ULW_ALPHA)) sca = 255;
@@ -291,6 +295,7 @@ BOOL UpdateLayeredWindow(void *hwnd, void *hdcDst, POINT *pptDst, SIZE *psize, v
             unsigned a = per_pixel ? (p >> 24) * sca / 255 : sca;
             unsigned r = ((p >> 16) & 0xFF) * a / 255, g = ((p >> 8) & 0xFF) * a / 255, b = (p & 0xFF) * a / 255;
             pix[(size_t)yy * w + xx] = 0xFF000000u | r << 16 | g << 8 | b;
+            if (a) mask[(size_t)yy * mstride + xx / 8] |= 1 << (xx % 8);
         }
     }
     GdipBitmapUnlockBits(src->bitmap, &bd);
@@ -325,9 +330,16 @@ BOOL UpdateLayeredWindow(void *hwnd, void *hdcDst, POINT *pptDst, SIZE *psize, v
         XMoveResizeWindow(dpy, rec->layer, 0, 0, w, h);
         XMapRaised(dpy, rec->layer);
         XClearWindow(dpy, rec->layer);
+        if (have_shape)
+        {
+            Pixmap bits = XCreateBitmapFromData(dpy, top, (char *)mask, w, h);
+            XShapeCombineMask(dpy, top, ShapeBounding, 0, 0, bits, ShapeSet);
+            XFreePixmap(dpy, bits);
+        }
     }
     quiet_off();
     free(pix);
+    free(mask);
     return ok;
 }
 
@@ -372,17 +384,27 @@ void *CreateCompatibleBitmap(void *hdc, int w, int h)
 }
 
 /* Copies the part of drawable d at (dx,dy) that overlaps the screen rectangle (rx,ry,w,h) into
-   out, where d's origin lies at screen (ox,oy). */
-static void put_drawable(uint32_t *out, int rx, int ry, int w, int h, Drawable d, int ox, int oy, int dw, int dh)
+   out, where d's origin lies at screen (ox,oy); given rects (in d's coordinates), only what lies
+   inside them. */
+static void put_drawable(uint32_t *out, int rx, int ry, int w, int h, Drawable d, int ox, int oy, int dw, int dh,
+                         const XRectangle *rects, int nrects)
 {
     int x0 = rx > ox ? rx : ox, y0 = ry > oy ? ry : oy;
     int x1 = rx + w < ox + dw ? rx + w : ox + dw, y1 = ry + h < oy + dh ? ry + h : oy + dh;
     if (x1 <= x0 || y1 <= y0) return;
     XImage *img = XGetImage(dpy, d, x0 - ox, y0 - oy, x1 - x0, y1 - y0, AllPlanes, ZPixmap);
     if (!img) return;
-    for (int y = 0; y < y1 - y0; y++)
-        for (int x = 0; x < x1 - x0; x++)
-            out[(size_t)(y0 - ry + y) * w + (x0 - rx + x)] = (uint32_t)XGetPixel(img, x, y) & 0xFFFFFF;
+    XRectangle all = { 0, 0, dw, dh };
+    if (!rects) { rects = &all; nrects = 1; }
+    for (int i = 0; i < nrects; i++)
+    {
+        int cx0 = ox + rects[i].x > x0 ? ox + rects[i].x : x0, cy0 = oy + rects[i].y > y0 ? oy + rects[i].y : y0;
+        int cx1 = ox + rects[i].x + rects[i].width < x1 ? ox + rects[i].x + rects[i].width : x1;
+        int cy1 = oy + rects[i].y + rects[i].height < y1 ? oy + rects[i].y + rects[i].height : y1;
+        for (int y = cy0; y < cy1; y++)
+            for (int x = cx0; x < cx1; x++)
+                out[(size_t)(y - ry) * w + (x - rx)] = (uint32_t)XGetPixel(img, x - x0, y - y0) & 0xFFFFFF;
+    }
     XDestroyImage(img);
 }
 
@@ -394,7 +416,7 @@ static uint32_t *capture(int rx, int ry, int w, int h)
     if (!have_composite)
     {
         put_drawable(out, rx, ry, w, h, root, 0, 0, DisplayWidth(dpy, DefaultScreen(dpy)),
-                     DisplayHeight(dpy, DefaultScreen(dpy)));
+                     DisplayHeight(dpy, DefaultScreen(dpy)), NULL, 0);
         quiet_off();
         return out;
     }
@@ -413,24 +435,32 @@ static uint32_t *capture(int rx, int ry, int w, int h)
     XLowerWindow(dpy, desk);
     XMapWindow(dpy, desk);
     Pixmap pm = XCompositeNameWindowPixmap(dpy, desk);
-    put_drawable(out, rx, ry, w, h, pm, rx, ry, w, h);
+    put_drawable(out, rx, ry, w, h, pm, rx, ry, w, h, NULL, 0);
     XFreePixmap(dpy, pm);
     XUnmapWindow(dpy, desk);
 
-    /* Then every shown top-level from the bottom up, from its own contents. */
+    /* Then every shown top-level from the bottom up, from its own contents inside its bounding
+       shape (relative to the window's origin, within its border). */
     Window r, parent, *kids = NULL;
     unsigned n = 0;
     XQueryTree(dpy, root, &r, &parent, &kids, &n);
     for (unsigned i = 0; i < n; i++)
     {
         XWindowAttributes a;
+        XRectangle *rects = NULL;
+        int nrects = 0, order;
         Win *rec = win_of(kids[i], 0);
         if (kids[i] == desk || (rec && rec->excluded) || !XGetWindowAttributes(dpy, kids[i], &a)
             || a.map_state != IsViewable || a.class != InputOutput)
             continue;
+        if (have_shape && !(rects = XShapeGetRectangles(dpy, kids[i], ShapeBounding, &nrects, &order)))
+            continue;
+        for (int j = 0; j < nrects; j++) { rects[j].x += a.border_width; rects[j].y += a.border_width; }
         pm = XCompositeNameWindowPixmap(dpy, kids[i]);
-        put_drawable(out, rx, ry, w, h, pm, a.x, a.y, a.width + 2 * a.border_width, a.height + 2 * a.border_width);
+        put_drawable(out, rx, ry, w, h, pm, a.x, a.y, a.width + 2 * a.border_width, a.height + 2 * a.border_width,
+                     rects, nrects);
         XFreePixmap(dpy, pm);
+        if (rects) XFree(rects);
     }
     if (kids) XFree(kids);
     quiet_off();

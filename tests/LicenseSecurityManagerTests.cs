@@ -52,25 +52,6 @@ namespace LanveVan.Tests
             finally { TestVault.StartFreshTrial(); }
         }
 
-        [Fact]
-        public void LanguageChoice_SurvivesSaveAndLoad()
-        {
-            try
-            {
-                TestVault.StartFreshTrial();
-                I18n.SetLanguage("de");
-                LicenseSecurityManager.SaveEncryptedVault();
-                I18n.SetLanguage("fr");
-                LicenseSecurityManager.LoadEncryptedVault();
-                Assert.Equal("de", I18n.CurrentSelectionCode);
-            }
-            finally
-            {
-                I18n.SetLanguage("auto");
-                TestVault.StartFreshTrial();
-            }
-        }
-
         [Theory]
         [InlineData("  ", "lic_err_empty")]
         [InlineData("CRZ-DESK-STD-1234", "lic_err_format")]

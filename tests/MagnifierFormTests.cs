@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static LanveVan.Tests.TestInput;
 
 namespace LanveVan.Tests
 {
@@ -115,6 +116,74 @@ namespace LanveVan.Tests
                 }
                 lens.SetMagnifierVisible(false);
                 Assert.Equal(40, dark);
+            }
+        }
+
+        [Fact]
+        public void FollowingLensLetsARealClickThroughAndAPinnedLensTakesIt()
+        {
+            TestVault.StartFreshTrial();
+            using (var page = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual,
+                Bounds = new Rectangle(100, 100, 300, 300), ShowInTaskbar = false })
+            using (var lens = new MagnifierForm())
+            {
+                int pageClicks = 0;
+                page.MouseDown += (s, e) => pageClicks++;
+                page.Show();
+                XDoTool("mousemove 250 250");
+                lens.CycleCursorAnchor();
+                lens.SetMagnifierVisible(true);
+                Pump(200);
+                Assert.True(lens.Bounds.Contains(250, 250));
+
+                XDoTool("click 1");
+                Pump(200);
+                Assert.Equal(1, pageClicks);
+
+                lens.TogglePinned();
+                XDoTool("click 1");
+                Pump(200);
+                lens.SetMagnifierVisible(false);
+                Assert.Equal(1, pageClicks);
+            }
+        }
+
+        [Fact]
+        public void AnchorPutsTheLensBelowRightOfThePointerOrCentredOnIt()
+        {
+            TestVault.StartFreshTrial();
+            using (var lens = new MagnifierForm())
+            {
+                Cursor.Position = new Point(400, 300);
+                lens.SetMagnifierVisible(true);
+                Assert.Equal(new Rectangle(424, 324, 300, 200), lens.Bounds);
+                lens.CycleCursorAnchor();
+                lens.SyncLayoutAndForceRedraw(showGuideThisFrame: true);
+                lens.SetMagnifierVisible(false);
+                Assert.Equal(new Rectangle(250, 200, 300, 200), lens.Bounds);
+            }
+        }
+
+        [Fact]
+        public void WheelNotchZoomsAPinnedLensByHalfAStepAndAFollowingLensNot()
+        {
+            TestVault.StartFreshTrial();
+            using (var lens = new MagnifierForm())
+            {
+                XDoTool("mousemove 400 300");
+                lens.CycleCursorAnchor();
+                lens.SetMagnifierVisible(true);
+                Pump(200);
+                // Mono sends the wheel to the focused window, so a click on the lens comes first.
+                XDoTool("click 1 click 4");
+                Pump(200);
+                Assert.Equal(2f, lens.CurrentZoom);
+
+                lens.TogglePinned();
+                XDoTool("click 1 click 4");
+                Pump(200);
+                lens.SetMagnifierVisible(false);
+                Assert.Equal(2.5f, lens.CurrentZoom);
             }
         }
     }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace LanveVan
 {
     /// <summary>
-    /// Owns the one lens and the one panel, runs the message loop on the panel and opens the
+    /// Owns the one lens and the one panel, runs the program's message loop and opens the
     /// program's dialogs.
     /// </summary>
     public class AppController
@@ -36,7 +36,8 @@ namespace LanveVan
 
         /// <summary>
         /// Shows the panel, which shows the orb instead while collapsed, bounces the orb and runs
-        /// the message loop until the panel's exit button ends it.
+        /// a message loop with no main form, so its timers tick before the panel first loads,
+        /// until the panel's exit button ends it.
         /// </summary>
         public void Run()
         {
@@ -44,7 +45,7 @@ namespace LanveVan
             toolbar.TriggerOrbLaunchBounce();
             try
             {
-                Application.Run(toolbar);
+                Application.Run();
             }
             finally
             {

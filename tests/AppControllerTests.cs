@@ -112,8 +112,9 @@ namespace LanveVan.Tests
             bool expandedAtStart = true;
             int step = 0;
             Stopwatch sw = Stopwatch.StartNew();
-            // Idle runs inside Run's loop; Mono fires no timer there before the main form loads.
-            EventHandler driver = (s, e) =>
+            // Driven by a timer, as the program's own timers run, so it stalls if none ticks in Run.
+            System.Windows.Forms.Timer driver = new System.Windows.Forms.Timer { Interval = 50 };
+            driver.Tick += (s, e) =>
             {
                 if (step == 0 && sw.ElapsedMilliseconds > 300)
                 {
@@ -128,17 +129,19 @@ namespace LanveVan.Tests
                     step = 2;
                     XDoTool(string.Format("mousemove {0} {1} click 1", toolbar.Left + 120, toolbar.Bottom - 22));
                 }
-                // Ends a Run that the exit button did not end.
-                else if (step == 2 && sw.ElapsedMilliseconds > 8000) { step = 3; Application.Exit(); }
             };
-            Application.Idle += driver;
+            // Ends a Run that the exit button did not end.
+            EventHandler stopper = (s, e) => { if (sw.ElapsedMilliseconds > 8000) { step = -1; Application.Exit(); } };
+            driver.Start();
+            Application.Idle += stopper;
             try
             {
                 controller.Run();
             }
             finally
             {
-                Application.Idle -= driver;
+                Application.Idle -= stopper;
+                driver.Dispose();
             }
             Rectangle work = Screen.PrimaryScreen.WorkingArea;
             Assert.InRange(work.Right - orb.Right, 0, 40);

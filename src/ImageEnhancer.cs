@@ -325,8 +325,15 @@ namespace LanveVan
 
             // The end caps use the shorter side as their diameter, so a 120x30 rectangle gets
             // 30-pixel semicircles. The path joins them along the top edge, and CloseFigure adds
-            // the bottom edge.
+            // the bottom edge. A rectangle taller than wide gets its caps at the top and bottom.
             float diameter = Math.Min(rect.Width, rect.Height);
+            if (rect.Height > rect.Width)
+            {
+                path.AddArc(rect.X, rect.Y, diameter, diameter, 180.0f, 180.0f);
+                path.AddArc(rect.X, rect.Bottom - diameter, diameter, diameter, 0.0f, 180.0f);
+                path.CloseFigure();
+                return path;
+            }
             // Wide rounded end arcs on the left and right
             path.AddArc(rect.X, rect.Y, diameter, diameter, 90.0f, 180.0f);
             path.AddArc(rect.Right - diameter, rect.Y, diameter, diameter, 270.0f, 180.0f);

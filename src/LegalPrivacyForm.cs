@@ -271,7 +271,16 @@ namespace LanveVan
             // Layout is suspended so that clearing and re-adding every card triggers one layout
             // pass instead of one per control.
             scrollPanel.SuspendLayout();
-            scrollPanel.Controls.Clear();
+            // The old cards are disposed, not just removed, with their labels and the fonts the
+            // labels hold, since a label does not dispose the font it is given.
+            while (scrollPanel.Controls.Count > 0)
+            {
+                Control old = scrollPanel.Controls[0];
+                Font[] fonts = new Font[old.Controls.Count];
+                for (int i = 0; i < fonts.Length; i++) fonts[i] = old.Controls[i].Font;
+                old.Dispose();
+                foreach (Font f in fonts) f.Dispose();
+            }
 
             string[,] clauses = GetLocalizedClauses();
             int currentY = 16;

@@ -113,7 +113,7 @@ namespace LanveVan
                 // edges. Caption, border and any other non-client result pass through unchanged.
                 if ((int)m.Result != HTCLIENT) return;
 
-                int lp = m.LParam.ToInt32();
+                int lp = unchecked((int)m.LParam.ToInt64());
                 // The hit-test position packs signed 16-bit screen coordinates into the low and
                 // high words. Casting each word to short keeps negative coordinates, which occur
                 // on monitors left of or above the primary one.
@@ -467,8 +467,8 @@ namespace LanveVan
 
             using (Font fMid = new Font("Microsoft YaHei UI", ptMid, FontStyle.Bold))
             using (SolidBrush bMid = new SolidBrush(pal.PrimaryText))
+            using (StringFormat fmtMid = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
             {
-                StringFormat fmtMid = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
                 g.DrawString(midTitle, fMid, bMid, rMid, fmtMid);
             }
 
@@ -965,10 +965,10 @@ namespace LanveVan
             using (Font fSub = new Font("Segoe UI", 14.5f, FontStyle.Bold))
             using (SolidBrush bMain = new SolidBrush(inkColor))
             using (SolidBrush bSub = new SolidBrush(Color.FromArgb(3, 105, 161)))
+            using (StringFormat fmtLens = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
             {
                 // The band text is centred in the band itself, and the subtitle sits 32 px below
                 // the lens centre.
-                StringFormat fmtLens = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
                 g.DrawString(GetRoundLensZoomMainText(), fMain, bMain, rBand, fmtLens);
                 g.DrawString("ClearRead Optical 10x", fSub, bSub, new RectangleF(rLens.X + 10f, lensCy + 32f, rLens.Width - 20f, 34f), fmtLens);
             }
@@ -1061,8 +1061,8 @@ namespace LanveVan
                 Rectangle rLine = new Rectangle(docStage.X + 26, linesTop + i * lineH + 4, docStage.Width - 52, lineH - 8);
                 using (Font fT = new Font("Microsoft YaHei UI", 13f, FontStyle.Regular))
                 using (SolidBrush bT = new SolidBrush(pal.SecondaryText))
+                using (StringFormat fmtLine = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
                 {
-                    StringFormat fmtLine = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
                     g.DrawString(GetSimRulerLine(i), fT, bT, rLine, fmtLine);
                 }
                 if (spotlight)
@@ -1129,8 +1129,8 @@ namespace LanveVan
             float livePt = 13.5f + (animZoom - 1.2f) / 8.8f * 16f;
             using (Font fLive = new Font("Microsoft YaHei UI", livePt, FontStyle.Bold))
             using (SolidBrush bLive = new SolidBrush(inkColor))
+            using (StringFormat fmtLive = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
             {
-                StringFormat fmtLive = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
                 g.DrawString(GetPinnedZoomLiveWord(), fLive, bLive, rView, fmtLive);
             }
             g.Restore(gsView);

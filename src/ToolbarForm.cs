@@ -9,7 +9,7 @@ namespace LanveVan
     public class ToolbarForm : Form
     {
         private const int WM_MOUSEACTIVATE = 0x0021;
-        private const int MA_ACTIVATE = 1;
+        private const int MA_NOACTIVATE = 3;
 
         private AppController controller;
         private MagnifierForm magnifier;
@@ -293,7 +293,7 @@ namespace LanveVan
         protected override void WndProc(ref Message m)
         {
             // The message is answered here and never reaches the base handler.
-            if (m.Msg == WM_MOUSEACTIVATE) { m.Result = (IntPtr)MA_ACTIVATE; return; }
+            if (m.Msg == WM_MOUSEACTIVATE) { m.Result = (IntPtr)MA_NOACTIVATE; return; }
             base.WndProc(ref m);
         }
 
@@ -2600,7 +2600,7 @@ namespace LanveVan
 
             protected override void WndProc(ref Message m)
             {
-                if (m.Msg == WM_MOUSEACTIVATE) { m.Result = (IntPtr)MA_ACTIVATE; return; }
+                if (m.Msg == WM_MOUSEACTIVATE) { m.Result = (IntPtr)MA_NOACTIVATE; return; }
                 base.WndProc(ref m);
             }
 
@@ -2846,7 +2846,7 @@ namespace LanveVan
 
             protected override void WndProc(ref Message m)
             {
-                if (m.Msg == WM_MOUSEACTIVATE) { m.Result = (IntPtr)MA_ACTIVATE; return; }
+                if (m.Msg == WM_MOUSEACTIVATE) { m.Result = (IntPtr)MA_NOACTIVATE; return; }
                 base.WndProc(ref m);
             }
 

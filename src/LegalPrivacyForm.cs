@@ -271,16 +271,8 @@ namespace LanveVan
             // Layout is suspended so that clearing and re-adding every card triggers one layout
             // pass instead of one per control.
             scrollPanel.SuspendLayout();
-            // The old cards are disposed, not just removed, with their labels and the fonts the
-            // labels hold, since a label does not dispose the font it is given.
-            while (scrollPanel.Controls.Count > 0)
-            {
-                Control old = scrollPanel.Controls[0];
-                Font[] fonts = new Font[old.Controls.Count];
-                for (int i = 0; i < fonts.Length; i++) fonts[i] = old.Controls[i].Font;
-                old.Dispose();
-                foreach (Font f in fonts) f.Dispose();
-            }
+            // The old cards are disposed, not just removed, which also disposes their labels.
+            while (scrollPanel.Controls.Count > 0) scrollPanel.Controls[0].Dispose();
 
             string[,] clauses = GetLocalizedClauses();
             int currentY = 16;
@@ -430,6 +422,9 @@ namespace LanveVan
 
             card.Controls.Add(lblTitle);
             card.Controls.Add(lblBody);
+            // A label does not dispose the font it is given, so the card releases both fonts,
+            // whether it is rebuilt or closed with the form.
+            card.Disposed += (s, e) => { lblTitle.Font.Dispose(); lblBody.Font.Dispose(); };
 
             // The order matters. The title is laid out first so the body can sit under its real
             // height, because a long title wraps onto several lines. The card height then follows

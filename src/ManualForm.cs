@@ -585,12 +585,11 @@ namespace LanveVan
             using (GraphicsPath ptClip = ImageEnhancer.CreateRoundedRectangle(rStage, 14))
                 g.SetClip(ptClip, CombineMode.Intersect);
 
-            // The number in each showcase method name is not the tab index. The dispatch order is
-            // what has to match the order used by GetTabLabel and GetFeatureCardDesc.
-            if (activeTab == 0) DrawTab1RoundMorandiLensShowcase(g, rStage, pal);
-            else if (activeTab == 1) DrawTab3PinnedWheelZoomShowcase(g, rStage, pal);
-            else if (activeTab == 2) DrawTab0QualitySpecimenShowcase(g, rStage, pal);
-            else DrawTab2AmberRulerZeroOverlapShowcase(g, rStage, pal);
+            // The dispatch order has to match the order used by GetTabLabel and GetFeatureCardDesc.
+            if (activeTab == 0) DrawRoundMorandiLensShowcase(g, rStage, pal);
+            else if (activeTab == 1) DrawPinnedWheelZoomShowcase(g, rStage, pal);
+            else if (activeTab == 2) DrawQualitySpecimenShowcase(g, rStage, pal);
+            else DrawAmberRulerZeroOverlapShowcase(g, rStage, pal);
 
             g.Restore(gsStage);
 
@@ -691,7 +690,7 @@ namespace LanveVan
             }
         }
 
-        private void DrawTab0QualitySpecimenShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
+        private void DrawQualitySpecimenShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
         {
             int pillsH = 92;
             int marginX = 24;
@@ -714,16 +713,16 @@ namespace LanveVan
             // column bottom, leaving room for the two-line note drawn from bottom − 68.
             int specimenH = Math.Max(120, colH - 128);
 
-            DrawCompareColumnFrame(g, rCol1, "1. " + I18n.T("engine_pixel") + " (10x)", GetTab1PixelDesc(), Color.FromArgb(3, 105, 161), Color.FromArgb(224, 242, 254), pal);
+            DrawCompareColumnFrame(g, rCol1, "1. " + I18n.T("engine_pixel") + " (10x)", GetPixelEngineDesc(), Color.FromArgb(3, 105, 161), Color.FromArgb(224, 242, 254), pal);
             DrawOpticalSharpSpecimenCard(g, new Rectangle(rCol1.X + 18, rCol1.Y + specimenTop, rCol1.Width - 36, specimenH), pal);
 
-            DrawCompareColumnFrame(g, rCol2, "2. " + I18n.T("engine_crisp"), GetTab1CrispDesc(), Color.FromArgb(6, 95, 70), Color.FromArgb(209, 250, 229), pal);
+            DrawCompareColumnFrame(g, rCol2, "2. " + I18n.T("engine_crisp"), GetCrispEngineDesc(), Color.FromArgb(6, 95, 70), Color.FromArgb(209, 250, 229), pal);
             DrawCrispHdSpecimenCard(g, new Rectangle(rCol2.X + 18, rCol2.Y + specimenTop, rCol2.Width - 36, specimenH), animTimeSec);
 
-            DrawCompareColumnFrame(g, rCol3, "3. " + I18n.T("engine_ink") + " (" + inkDepth + "/5)", GetTab1InkDesc(inkDepth), Color.FromArgb(180, 83, 9), Color.FromArgb(254, 243, 199), pal);
+            DrawCompareColumnFrame(g, rCol3, "3. " + I18n.T("engine_ink") + " (" + inkDepth + "/5)", GetInkEngineDesc(inkDepth), Color.FromArgb(180, 83, 9), Color.FromArgb(254, 243, 199), pal);
             DrawInkBoldDepthDemo(g, new Rectangle(rCol3.X + 18, rCol3.Y + specimenTop, rCol3.Width - 36, specimenH), inkDepth);
 
-            DrawThreeStagePills(g, stage, pal, "1. " + I18n.T("engine_pixel") + " →", GetTab1FlowSub(0), "2. " + I18n.T("engine_crisp") + " →", GetTab1FlowSub(1), "3. " + I18n.T("engine_ink") + " (1~5)", GetTab1FlowSub(2));
+            DrawThreeStagePills(g, stage, pal, "1. " + I18n.T("engine_pixel") + " →", GetEngineCyclePillDesc(0), "2. " + I18n.T("engine_crisp") + " →", GetEngineCyclePillDesc(1), "3. " + I18n.T("engine_ink") + " (1~5)", GetEngineCyclePillDesc(2));
         }
 
         private void DrawCompareColumnFrame(Graphics g, Rectangle r, string title, string sub, Color badgeFg, Color badgeBg, SkinThemePalette pal)
@@ -883,7 +882,7 @@ namespace LanveVan
             }
         }
 
-        private void DrawTab1RoundMorandiLensShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
+        private void DrawRoundMorandiLensShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
         {
             int pillsH = 92;
             // The document area ends 114 px above the stage bottom, just above the row of three
@@ -1018,7 +1017,7 @@ namespace LanveVan
             DrawThreeStagePills(g, stage, pal, GetTabRoundPillTitle(0), GetTabRoundPillDesc(0), GetTabRoundPillTitle(1), GetTabRoundPillDesc(1), GetTabRoundPillTitle(2), GetTabRoundPillDesc(2));
         }
 
-        private void DrawTab2AmberRulerZeroOverlapShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
+        private void DrawAmberRulerZeroOverlapShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
         {
             int pillsH = 92;
             Rectangle docStage = new Rectangle(stage.X + 24, stage.Y + 20, stage.Width - 48, stage.Height - pillsH - 42);
@@ -1085,10 +1084,10 @@ namespace LanveVan
             Rectangle rInside = new Rectangle(rRuler.X + 12, rRuler.Y + 2, rRuler.Width - 24, rRuler.Height - 4);
             DrawAutoFitPointLine(g, rInside, GetSimRulerLine(focusIdx), 17.5f, 12f, inkColor, FontStyle.Bold, StringAlignment.Near);
 
-            DrawThreeStagePills(g, stage, pal, GetTab2PillTitle(0), GetTab2PillDesc(0), GetTab2PillTitle(1), GetTab2PillDesc(1), GetTab2PillTitle(2), GetTab2PillDesc(2));
+            DrawThreeStagePills(g, stage, pal, GetRulerPillTitle(0), GetRulerPillDesc(0), GetRulerPillTitle(1), GetRulerPillDesc(1), GetRulerPillTitle(2), GetRulerPillDesc(2));
         }
 
-        private void DrawTab3PinnedWheelZoomShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
+        private void DrawPinnedWheelZoomShowcase(Graphics g, Rectangle stage, SkinThemePalette pal)
         {
             int pillsH = 92;
             Rectangle docStage = new Rectangle(stage.X + 24, stage.Y + 20, stage.Width - 48, stage.Height - pillsH - 42);
@@ -1189,7 +1188,7 @@ namespace LanveVan
                 g.FillPath(bWheel, ptWheel);
             }
 
-            DrawThreeStagePills(g, stage, pal, GetTab3PillTitle(0), GetTab3PillDesc(0), GetTab3PillTitle(1), GetTab3PillDesc(1), GetTab3PillTitle(2), GetTab3PillDesc(2));
+            DrawThreeStagePills(g, stage, pal, GetPinnedPillTitle(0), GetPinnedPillDesc(0), GetPinnedPillTitle(1), GetPinnedPillDesc(1), GetPinnedPillTitle(2), GetPinnedPillDesc(2));
         }
 
         /// <summary>
@@ -1443,8 +1442,8 @@ namespace LanveVan
         private string GetRulerModeBadge(bool spotlight) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return spotlight ? "聚光灯防跳行 · 柔和压暗非焦点行 (绝不挡字)" : "琥珀导读条 · 半透明荧光黄居文字底层 (绝不挡字)"; return spotlight ? "Spotlight Guide · Focuses One Line Cleanly Above Dim Layer" : "Amber Reading Ruler · Translucent Highlight Under Topmost Bold Text"; }
         private string GetPinnedZoomLiveWord() { switch (I18n.CurrentLang) { case "zh_CN": return "单手滚轮丝滑缩放 1.2x ~ 10.0x"; case "zh_TW": return "單手滾輪絲滑縮放 1.2x ~ 10.0x"; case "ja": return "片手ホイール 1.2x 〜 10.0x ズーム"; case "ko": return "한 손 마우스 휠 1.2x ~ 10.0x 확대"; default: return "Wheel Zoom 1.2x — 10.0x"; } }
         private string GetWheelMeterTitle() { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return "当前无极滚轮倍率"; return "Live Wheel Magnification"; }
-        private string GetTab3PillTitle(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "❖ 点击「固定边框 + 滚轮缩放」"; if (idx == 1) return "❖ 滚轮直调 1.2x ~ 10.0x"; return "❖ 实时穿透刷新 + 智能截屏"; } if (idx == 0) return "❖ Pin Frame + Wheel Zoom (Alt+P)"; if (idx == 1) return "❖ Stepless 1.2x–10.0x Wheel"; return "❖ Live Capture + Smart Snip"; }
-        private string GetTab3PillDesc(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "按下按钮或 Alt+P 锁定边框位置，无需键盘单手滚轮即可任意调整倍率。"; if (idx == 1) return "Standard 版可调 1.2x–3.0x，Ultra 高级版解锁全部 10.0x 超高清倍率。"; return "平时保持 WDA 穿透 50fps 同步背后网页；按下 Win+Shift+S / Alt+A 瞬间显形截图。"; } if (idx == 0) return "Lock the frame via button or Alt+P to zoom effortlessly with mouse wheel alone."; if (idx == 1) return "Standard supports 1.2x–3.0x; Ultra unlocks full stepless 10.0x optical clarity."; return "Captures live desktop at 50fps; press Win+Shift+S / Alt+A / PrtScn to reveal for snip."; }
+        private string GetPinnedPillTitle(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "❖ 点击「固定边框 + 滚轮缩放」"; if (idx == 1) return "❖ 滚轮直调 1.2x ~ 10.0x"; return "❖ 实时穿透刷新 + 智能截屏"; } if (idx == 0) return "❖ Pin Frame + Wheel Zoom (Alt+P)"; if (idx == 1) return "❖ Stepless 1.2x–10.0x Wheel"; return "❖ Live Capture + Smart Snip"; }
+        private string GetPinnedPillDesc(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "按下按钮或 Alt+P 锁定边框位置，无需键盘单手滚轮即可任意调整倍率。"; if (idx == 1) return "Standard 版可调 1.2x–3.0x，Ultra 高级版解锁全部 10.0x 超高清倍率。"; return "平时保持 WDA 穿透 50fps 同步背后网页；按下 Win+Shift+S / Alt+A 瞬间显形截图。"; } if (idx == 0) return "Lock the frame via button or Alt+P to zoom effortlessly with mouse wheel alone."; if (idx == 1) return "Standard supports 1.2x–3.0x; Ultra unlocks full stepless 10.0x optical clarity."; return "Captures live desktop at 50fps; press Win+Shift+S / Alt+A / PrtScn to reveal for snip."; }
         private string GetPinnedBadgeText(float animZoom) { switch (I18n.CurrentLang) { case "zh_CN": return string.Format("● 已固定边框 (Alt+P) · {0:0.0}x · 实时刷新", animZoom); case "zh_TW": return string.Format("● 已固定邊框 (Alt+P) · {0:0.0}x · 即時刷新", animZoom); case "ja": return string.Format("● 枠固定中 (Alt+P) · {0:0.0}x · ライブ更新", animZoom); case "ko": return string.Format("● 프레임 고정됨 (Alt+P) · {0:0.0}x · 실시간 갱신", animZoom); default: return string.Format("● Frame Pinned (Alt+P) · {0:0.0}x · Live Refresh", animZoom); } }
         private string GetSimDocHeading() { switch (I18n.CurrentLang) { case "zh_CN": return "Windows 全局超高清阅读文档示例 (10pt 细小文字)"; case "zh_TW": return "Windows 全局超高畫質閱讀文件範例 (10pt 細小文字)"; case "ja": return "Windows 全画面高精細リーディング見本 (10pt 文字)"; case "ko": return "Windows 전역 초고해상도 읽기 문서 예시 (10pt 글자)"; default: return "Live Desktop Fine-Print Document Sample (10pt Text)"; } }
         private string GetSimDocLine(int idx)
@@ -1460,10 +1459,10 @@ namespace LanveVan
             return en[idx % en.Length];
         }
         private string GetSampleSharpSentence() { switch (I18n.CurrentLang) { case "zh_CN": return "微细字体浓墨加黑"; case "zh_TW": return "微細字體濃墨加黑"; case "ja": return "細字を濃墨で強調"; case "ko": return "가는 글씨 진하게 보정"; default: return "Crisp Ink Contrast"; } }
-        private string GetTab1PixelDesc() { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return "NearestNeighbor 硬件像素格子感\n10x 放大字字如刀切，电路 UI 零虚化"; return "Pure NearestNeighbor 10x pixel lattice\nRazor-sharp strokes with zero blur"; }
-        private string GetTab1CrispDesc() { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return "HighQualityBicubic 平滑自然放大\n摄影写真、插画色彩细腻真实顺滑"; return "HighQualityBicubic smooth interpolation\nRich natural colors for photos & art"; }
-        private string GetTab1InkDesc(int depth) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return string.Format("当前 {0}/5 级 · 默认推荐 2 级轻度清爽\n专治网页灰浅细字，可调至 5 级浓黑", depth); return string.Format("Depth {0}/5 (Recommended default: 2)\nDeepens faint web text cleanly up to 5/5", depth); }
-        private string GetTab1FlowSub(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "第 1 档：还原物理放大镜像素锋利颗粒"; if (idx == 1) return "第 2 档：看图读海报平滑饱满原彩"; return "第 3 档：[- 2 / 5 +] 自由微调浓墨深浅"; } if (idx == 0) return "Step 1: True 10x pixel-sharp clarity"; if (idx == 1) return "Step 2: Smooth HD daily photos"; return "Step 3: [-] 1~5 [+] adjustable ink depth"; }
+        private string GetPixelEngineDesc() { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return "NearestNeighbor 硬件像素格子感\n10x 放大字字如刀切，电路 UI 零虚化"; return "Pure NearestNeighbor 10x pixel lattice\nRazor-sharp strokes with zero blur"; }
+        private string GetCrispEngineDesc() { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return "HighQualityBicubic 平滑自然放大\n摄影写真、插画色彩细腻真实顺滑"; return "HighQualityBicubic smooth interpolation\nRich natural colors for photos & art"; }
+        private string GetInkEngineDesc(int depth) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") return string.Format("当前 {0}/5 级 · 默认推荐 2 级轻度清爽\n专治网页灰浅细字，可调至 5 级浓黑", depth); return string.Format("Depth {0}/5 (Recommended default: 2)\nDeepens faint web text cleanly up to 5/5", depth); }
+        private string GetEngineCyclePillDesc(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "第 1 档：还原物理放大镜像素锋利颗粒"; if (idx == 1) return "第 2 档：看图读海报平滑饱满原彩"; return "第 3 档：[- 2 / 5 +] 自由微调浓墨深浅"; } if (idx == 0) return "Step 1: True 10x pixel-sharp clarity"; if (idx == 1) return "Step 2: Smooth HD daily photos"; return "Step 3: [-] 1~5 [+] adjustable ink depth"; }
         private string GetSimRulerLine(int i)
         {
             if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW")
@@ -1474,8 +1473,8 @@ namespace LanveVan
             string[] en = { "Line 1: Toggle Reading Ruler on the panel or press Alt+W for AmberBar / Spotlight", "Line 2: Translucent amber highlighter sits strictly below topmost sharp bold text", "Line 3: Lock onto dense contracts, spreadsheets, or code without ever skipping lines", "Line 4: Guide slit height scales proportionally with zoom to frame each row cleanly" };
             return en[i % 4];
         }
-        private string GetTab2PillTitle(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "❖ 严格底层渲染绝不遮字"; if (idx == 1) return "❖ 琥珀荧光线 & 单行聚光灯"; return "❖ 自适应倍率导读行高"; } if (idx == 0) return "❖ Strictly Zero Text Occlusion"; if (idx == 1) return "❖ AmberBar & Spotlight Slit"; return "❖ Zoom-Scaled Line Height"; }
-        private string GetTab2PillDesc(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "严格遵循先铺底层正文、再画半透明琥珀条、最顶层渲染加粗清晰的文字。"; if (idx == 1) return "两种柔和防跳行导读模式一键切换，大幅降低长时间阅读带来的视觉疲劳。"; return "放大至 3x 或 8x 时导读带自动变高，无论字体多大使人都能轻松对准本行。"; } if (idx == 0) return "Renders base text first, translucent amber bar second, crisp bold text on very top."; if (idx == 1) return "Switch softly between amber highlight band or dark vignette focus slit anytime."; return "Slit height adapts smoothly across 1.2x–10.0x zoom levels to cradle any text size."; }
+        private string GetRulerPillTitle(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "❖ 严格底层渲染绝不遮字"; if (idx == 1) return "❖ 琥珀荧光线 & 单行聚光灯"; return "❖ 自适应倍率导读行高"; } if (idx == 0) return "❖ Strictly Zero Text Occlusion"; if (idx == 1) return "❖ AmberBar & Spotlight Slit"; return "❖ Zoom-Scaled Line Height"; }
+        private string GetRulerPillDesc(int idx) { if (I18n.CurrentLang == "zh_CN" || I18n.CurrentLang == "zh_TW") { if (idx == 0) return "严格遵循先铺底层正文、再画半透明琥珀条、最顶层渲染加粗清晰的文字。"; if (idx == 1) return "两种柔和防跳行导读模式一键切换，大幅降低长时间阅读带来的视觉疲劳。"; return "放大至 3x 或 8x 时导读带自动变高，无论字体多大使人都能轻松对准本行。"; } if (idx == 0) return "Renders base text first, translucent amber bar second, crisp bold text on very top."; if (idx == 1) return "Switch softly between amber highlight band or dark vignette focus slit anytime."; return "Slit height adapts smoothly across 1.2x–10.0x zoom levels to cradle any text size."; }
         private string GetPage2Heading() { switch (I18n.CurrentLang) { case "zh_CN": return "大字版详细操作手册"; case "zh_TW": return "大字版詳細操作手冊"; case "ja": return "大文字・詳細操作マニュアル"; case "ko": return "큰 글씨 상세 사용 설명서"; case "es": return "Manual detallado en letra grande"; case "de": return "Ausführliches Großdruck-Handbuch"; case "fr": return "Manuel détaillé en grands caractères"; default: return "Large-Print Complete User Manual"; } }
         private string GetOfficialFooterTitle() { switch (I18n.CurrentLang) { case "zh_CN": return "欢迎定制专属高清阅读系统 · 官网免费下载与购买"; case "zh_TW": return "歡迎定制專屬高畫質閱讀系統 · 官網免費下載與購買"; case "ja": return "専用高精細リーダーのカスタマイズ対応 · 公式ダウンロード＆購入"; case "ko": return "맞춤형 고화질 읽기 시스템 문의 · 공식 웹사이트 다운로드 및 구매"; case "es": return "Personalización avanzada y descarga oficial"; case "de": return "Individuelle Anpassung & Offizieller Download"; case "fr": return "Personnalisation sur mesure & Téléchargement officiel"; default: return "Custom Enterprise Editions & Official Download / Upgrade"; } }
         private string[][] GetManualSections() {

@@ -382,7 +382,7 @@ namespace LanveVan
                 // The thumb length is proportional to viewport / (viewport + range), with a
                 // minimum of 52 px. Example: viewport 600 and range 1448 on a 576 px track give
                 // 576 × 600 / 2048 ≈ 168 px.
-                int thumbH = Math.Max(52, (int)(trackFull * ((float)(ClientSize.Height - HeaderHeight) / (ClientSize.Height - HeaderHeight + maxScrollY))));
+                int thumbH = Math.Max(52, (int)(trackFull * ((ClientSize.Height - HeaderHeight) / (ClientSize.Height - HeaderHeight + maxScrollY))));
                 // The thumb follows the eased scrollY, not the target, so it moves smoothly with
                 // the content.
                 float ratio = scrollY / maxScrollY;
@@ -410,8 +410,7 @@ namespace LanveVan
         {
             int w = ClientSize.Width;
 
-            Color tBg = ThemeManager.HeaderBg;
-            using (SolidBrush b = new SolidBrush(tBg))
+            using (SolidBrush b = new SolidBrush(ThemeManager.HeaderBg))
                 g.FillRectangle(b, new Rectangle(0, 0, w, HeaderHeight));
             using (Pen pLine = new Pen(pal.CardBorder, 1.4f))
                 g.DrawLine(pLine, 0, HeaderHeight - 1, w, HeaderHeight - 1);
@@ -422,7 +421,7 @@ namespace LanveVan
             {
                 SizeF szT = g.MeasureString("ClearRead", fTitle);
                 int tx = 24;
-                int ty = ((HeaderHeight - (int)Math.Ceiling(szT.Height)) / 2) + 0;
+                int ty = (HeaderHeight - (int)Math.Ceiling(szT.Height)) / 2;
                 g.DrawString("ClearRead", fTitle, bTitle, tx, ty);
 
                 int capsX = tx + (int)Math.Ceiling(szT.Width) + 10;
@@ -450,11 +449,11 @@ namespace LanveVan
             rectJumpBtn = new Rectangle(w - 376, 19, 206, 38);
 
             int titleLeft = titleRight + 12;
-            int caretGap = 12;
+            int titleGap = 12;
             string midTitle = "· " + GetLangHeaderTitle();
             // The title box is kept at least 140 px wide. It is bounded on the right by the jump
             // button, which is placed before this line.
-            RectangleF rMid = new RectangleF(titleLeft, 10, Math.Max(140, rectJumpBtn.Left - titleLeft - caretGap), HeaderHeight - 20);
+            RectangleF rMid = new RectangleF(titleLeft, 10, Math.Max(140, rectJumpBtn.Left - titleLeft - titleGap), HeaderHeight - 20);
 
             float ptMid = 19f;
             // The title shrinks in 0.7 pt steps. If nothing from 19 down to 12.7 fits, the loop
@@ -521,7 +520,7 @@ namespace LanveVan
         private void DrawPage1InteractiveDemo(Graphics g, int topY, int page1H, SkinThemePalette pal)
         {
             int panelMarginX = 32;
-            int panelW = ClientSize.Width - panelMarginX * 2 - HTLEFT;
+            int panelW = ClientSize.Width - panelMarginX * 2 - 10;
             Color tBg = ThemeManager.Opaque(pal.CardBg);
 
             int bannerH = 66;
@@ -677,9 +676,9 @@ namespace LanveVan
                 g.DrawString("0" + (idx + 1), fIx, txIx, rIx, fmtIx);
             }
 
-            Color tTitle = active ? (pal.IsDarkTheme ? Color.White : Color.FromArgb(3, 105, 161)) : pal.PrimaryText;
+            Color titleColor = active ? (pal.IsDarkTheme ? Color.White : Color.FromArgb(3, 105, 161)) : pal.PrimaryText;
             Rectangle rTitle = new Rectangle(rIx.Right + 10, rect.Y + 8, rect.Width - (rIx.Right - rect.X) - 22, 24);
-            DrawAutoFitPointLine(g, rTitle, title, 12.2f, 10f, tTitle, FontStyle.Bold, StringAlignment.Near);
+            DrawAutoFitPointLine(g, rTitle, title, 12.2f, 10f, titleColor, FontStyle.Bold, StringAlignment.Near);
 
             Rectangle rDesc = new Rectangle(rect.X + 12, rect.Y + 34, rect.Width - 24, rect.Height - 38);
             using (Font fDesc = new Font("Microsoft YaHei UI", 9f, FontStyle.Regular))
@@ -759,29 +758,29 @@ namespace LanveVan
             }
 
             // The left 56 % holds the sample glyphs and label. The rest holds the pixel grid.
-            int chineseW = (int)(box.Width * 0.56);
-            Rectangle rtChinese = new Rectangle(box.X + 12, box.Y + 10, chineseW - 14, box.Height - 20);
-            Rectangle rtEnglish = new Rectangle(box.X + chineseW + 4, box.Y + 12, box.Width - chineseW - 16, box.Height - 24);
+            int glyphW = (int)(box.Width * 0.56);
+            Rectangle rtGlyphs = new Rectangle(box.X + 12, box.Y + 10, glyphW - 14, box.Height - 20);
+            Rectangle rtPixelGrid = new Rectangle(box.X + glyphW + 4, box.Y + 12, box.Width - glyphW - 16, box.Height - 24);
 
             using (Font fC = new Font("Microsoft YaHei UI", 22f, FontStyle.Bold))
-            using (Font fCn = new Font("Consolas", 13.5f, FontStyle.Bold))
+            using (Font fLabel = new Font("Consolas", 13.5f, FontStyle.Bold))
             {
                 using (SolidBrush bC = new SolidBrush(Color.FromArgb(15, 23, 42)))
                 using (SolidBrush bP = new SolidBrush(Color.FromArgb(3, 105, 161)))
                 {
-                    g.DrawString("永 Aa", fC, bC, rtChinese.X, rtChinese.Y + 8);
-                    g.DrawString("10x PIXEL", fCn, bP, rtChinese.X + 2, rtChinese.Bottom - 36);
+                    g.DrawString("永 Aa", fC, bC, rtGlyphs.X, rtGlyphs.Y + 8);
+                    g.DrawString("10x PIXEL", fLabel, bP, rtGlyphs.X + 2, rtGlyphs.Bottom - 36);
                 }
             }
 
             // The cell size is kept between 7 and 12 px and chosen so about 9 columns and 8 rows
             // fit. Example: a 110 × 150 area gives 12 px cells, 9 × 12 cells, and a 1 px left
             // inset.
-            int gridSize = Math.Max(7, Math.Min(12, Math.Min(rtEnglish.Width / 9, rtEnglish.Height / 8)));
-            int gridCols = rtEnglish.Width / gridSize;
-            int gridRows = rtEnglish.Height / gridSize;
-            int gx0 = rtEnglish.X + (rtEnglish.Width - gridCols * gridSize) / 2;
-            int gy0 = rtEnglish.Y + (rtEnglish.Height - gridRows * gridSize) / 2;
+            int gridSize = Math.Max(7, Math.Min(12, Math.Min(rtPixelGrid.Width / 9, rtPixelGrid.Height / 8)));
+            int gridCols = rtPixelGrid.Width / gridSize;
+            int gridRows = rtPixelGrid.Height / gridSize;
+            int gx0 = rtPixelGrid.X + (rtPixelGrid.Width - gridCols * gridSize) / 2;
+            int gy0 = rtPixelGrid.Y + (rtPixelGrid.Height - gridRows * gridSize) / 2;
 
             string[] matrix = { "...##...", "..####..", ".##..##.", ".######.", ".##..##.", ".##..##." };
             // The 8 × 6 pattern is centred in the grid. If the grid has fewer cells, the offset
@@ -923,7 +922,7 @@ namespace LanveVan
             float lensCx = docStage.X + docStage.Width * 0.5f + (float)Math.Sin(phase * Math.PI * 2) * Math.Min(260f, (docStage.Width - lensD) * 0.42f);
             float lensCy = docStage.Y + docStage.Height * 0.5f + (float)Math.Sin(phase * Math.PI * 4) * Math.Min(24f, (docStage.Height - lensD) * 0.25f);
 
-            LensSkin[] skins = { LensSkin.CyberPurple, LensSkin.ElectricBlue, LensSkin.ForestGreen, LensSkin.WarmCoral, LensSkin.AmberGold, LensSkin.PureWhite, default(LensSkin) };
+            LensSkin[] skins = { LensSkin.CyberPurple, LensSkin.ElectricBlue, LensSkin.ForestGreen, LensSkin.WarmCoral, LensSkin.AmberGold, LensSkin.PureWhite, LensSkin.ObsidianGray };
             // The skin changes every 1.8 s, so all seven entries pass in 12.6 s. The dot row below
             // reads the same array, so the highlighted dot always matches the rim.
             int skinIdx = (int)(animTimeSec / 1.8f) % skins.Length;
@@ -1233,7 +1232,7 @@ namespace LanveVan
             int panelMarginX = 32;
             // Page two uses the same margins and width as page one, so the cards line up when
             // scrolling between them.
-            int panelW = ClientSize.Width - panelMarginX * 2 - HTLEFT;
+            int panelW = ClientSize.Width - panelMarginX * 2 - 10;
             Color tBg = ThemeManager.Opaque(pal.CardBg);
             int currentY = startY + 14;
 
@@ -1263,7 +1262,7 @@ namespace LanveVan
             {
                 string title = secs[i][0]; string txt = secs[i][1];
                 using (Font fB = new Font("Microsoft YaHei UI", 13.8f, FontStyle.Regular))
-                using (Font fO = new Font("Microsoft YaHei UI", 16.5f, FontStyle.Bold))
+                using (Font fTitle = new Font("Microsoft YaHei UI", 16.5f, FontStyle.Bold))
                 {
                     // The body is measured 8 px narrower than it is drawn, so the measured height
                     // covers the wrapped text that is actually drawn.
@@ -1286,7 +1285,7 @@ namespace LanveVan
                     using (SolidBrush bTtl = new SolidBrush(pal.PrimaryText))
                     using (SolidBrush bBdy = new SolidBrush(pal.SecondaryText))
                     {
-                        g.DrawString(title, fO, bTtl, new RectangleF(rSec.X + 28, rSec.Y + 14, panelW - 44, 34));
+                        g.DrawString(title, fTitle, bTtl, new RectangleF(rSec.X + 28, rSec.Y + 14, panelW - 44, 34));
                         // The body box is dynH − 60 tall, 14 px more than the measured text, so
                         // the last wrapped line is not clipped.
                         g.DrawString(txt, fB, bBdy, new RectangleF(rSec.X + 28, rSec.Y + 52, panelW - 44, dynH - 60));

@@ -366,7 +366,7 @@ namespace LanveVan
         }
 
         // =======================================================
-        // 一、智能坞站自适应布局计算引擎
+        // 智能坞站自适应布局计算引擎
         // =======================================================
         
         private void BuildLayoutRects()
@@ -499,11 +499,11 @@ namespace LanveVan
             int count = 17;
 
             // The collapse button width is W/46 held between 30 and 36; at W = 1920 it is 36.
-            int zoomCenterW = Math.Max(30, Math.Min(36, W / 46));
+            int collapseBtnW = Math.Max(30, Math.Min(36, W / 46));
             // usableW is the space the weighted items share after padding, gaps and the collapse
             // button. It never drops below 740, so on a narrow bar the items can add up to more
             // than the bar. At W = 1920 it is 1920 − 16 − 96 − 36 = 1772.
-            int usableW = Math.Max(740, W - padX * 2 - gap * (count - 1) - zoomCenterW);
+            int usableW = Math.Max(740, W - padX * 2 - gap * (count - 1) - collapseBtnW);
 
             // Weight 0 at index 15 keeps the collapse button out of the proportional share,
             // because its width is set separately. The weights total 117.2.
@@ -516,10 +516,10 @@ namespace LanveVan
 
             int[] itemWidths = new int[count];
             // accum starts with the collapse width because index 15 is skipped in the loop's sum.
-            int accum = zoomCenterW;
+            int accum = collapseBtnW;
             for (int i = 0; i < count; i++)
             {
-                if (i == 15) itemWidths[i] = zoomCenterW;
+                if (i == 15) itemWidths[i] = collapseBtnW;
                 else
                 {
                     // Each share is floored and held to at least 38px. At W = 1920 the zoom group
@@ -741,7 +741,7 @@ namespace LanveVan
         }
 
         // =======================================================
-        // 二、授权状态徽章
+        // 授权状态徽章
         // =======================================================
         private void GetStatusCapsuleData(out string text, out Color bg, out Color fg, out Color borderCol)
         {
@@ -1000,7 +1000,7 @@ namespace LanveVan
         }
 
         // =======================================================
-        // 三、纵向坞站面板绘制
+        // 纵向坞站面板绘制
         // =======================================================
         private void DrawVerticalDockBar(Graphics g, SkinThemePalette pal)
         {
@@ -1013,32 +1013,32 @@ namespace LanveVan
             DrawPanelShell(g, pal);
 
             // 卡片内控件使用的浅色/深色配色
-            SkinThemePalette cp5Pal = pal;
-            // cp5Pal carries fixed card colours per light/dark theme, used for the controls inside
+            SkinThemePalette cardPal = pal;
+            // cardPal carries fixed card colours per light/dark theme, used for the controls inside
             // the section cards.
             if (!pal.IsDarkTheme)
             {
-                cp5Pal.CardBg = Color.FromArgb(255, 248, 250, 252);
-                cp5Pal.CardHoverBg = Color.FromArgb(255, 241, 245, 249);
-                cp5Pal.CardBorder = Color.FromArgb(255, 226, 232, 240);
+                cardPal.CardBg = Color.FromArgb(255, 248, 250, 252);
+                cardPal.CardHoverBg = Color.FromArgb(255, 241, 245, 249);
+                cardPal.CardBorder = Color.FromArgb(255, 226, 232, 240);
             }
             else
             {
-                cp5Pal.CardBg = Color.FromArgb(255, 30, 41, 59);
-                cp5Pal.CardHoverBg = Color.FromArgb(255, 41, 53, 72);
-                cp5Pal.CardBorder = Color.FromArgb(255, 51, 65, 85);
+                cardPal.CardBg = Color.FromArgb(255, 30, 41, 59);
+                cardPal.CardHoverBg = Color.FromArgb(255, 41, 53, 72);
+                cardPal.CardBorder = Color.FromArgb(255, 51, 65, 85);
             }
 
             DrawDragGripDots(g, 11, 13, 2, 3, Color.FromArgb(255, 100, 116, 139));
 
             float headerTextEndX = 112f;
-            using (Font trFont = new Font("Segoe UI", 12, FontStyle.Bold, GraphicsUnit.Point))
-            using (SolidBrush trBr = new SolidBrush(pal.PrimaryText))
+            using (Font titleFont = new Font("Segoe UI", 12, FontStyle.Bold, GraphicsUnit.Point))
+            using (SolidBrush titleBr = new SolidBrush(pal.PrimaryText))
             {
-                g.DrawString("ClearRead", trFont, trBr, 22, 9);
-                SizeF trSize = g.MeasureString("ClearRead", trFont);
+                g.DrawString("ClearRead", titleFont, titleBr, 22, 9);
+                SizeF titleSize = g.MeasureString("ClearRead", titleFont);
                 // The Zoom capsule follows the measured title but never starts beyond x 122.
-                headerTextEndX = Math.Min(122f, 22f + trSize.Width + 2f);
+                headerTextEndX = Math.Min(122f, 22f + titleSize.Width + 2f);
             }
 
             RectangleF zoomCapsule = new RectangleF(headerTextEndX, 9.5f, 48, 20);
@@ -1048,10 +1048,10 @@ namespace LanveVan
                 g.FillPath(zoomBg, zoomPath);
             }
             using (Font zoomFont = new Font("Segoe UI", 9, FontStyle.Bold, GraphicsUnit.Point))
-            using (SolidBrush zoomInt = new SolidBrush(Color.FromArgb(15, 23, 42)))
+            using (SolidBrush zoomTextBr = new SolidBrush(Color.FromArgb(15, 23, 42)))
             {
                 StringFormat sfZoom = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-                g.DrawString("Zoom", zoomFont, zoomInt, zoomCapsule, sfZoom);
+                g.DrawString("Zoom", zoomFont, zoomTextBr, zoomCapsule, sfZoom);
             }
 
             DrawCollapseDashButton(g, rectCollapseBtn, hoveredZone == "collapse", pal);
@@ -1089,26 +1089,26 @@ namespace LanveVan
             string pinText = magnifier.IsPinned ? I18n.T("pin_on") : I18n.T("pin_off");
             // The lock on the pin row appears only without Ultra; clicking the row then opens the
             // activation dialog instead of pinning.
-            DrawWebToggleRow(g, rectPinWheelBtn, pinText, "", magnifier.IsPinned, !isUltra, hoveredZone == "pin", cp5Pal, Color.FromArgb(255, 2, 132, 199));
+            DrawWebToggleRow(g, rectPinWheelBtn, pinText, "", magnifier.IsPinned, !isUltra, hoveredZone == "pin", cardPal, Color.FromArgb(255, 2, 132, 199));
 
-            DrawThemeButton(g, rectZoomOutBtn, "−", false, hoveredZone == "zout", cp5Pal, cp5Pal.CardBg, pal.PrimaryText, 12f);
-            DrawThemeButton(g, rectZoomInBtn, "+", false, hoveredZone == "zin", cp5Pal, cp5Pal.CardBg, pal.PrimaryText, 12f);
-            DrawZoomSlider(g, rectZoomSliderTrack, magnifier.CurrentZoom, isUltra, cp5Pal, false);
+            DrawThemeButton(g, rectZoomOutBtn, "−", false, hoveredZone == "zout", cardPal, cardPal.CardBg, pal.PrimaryText, 12f);
+            DrawThemeButton(g, rectZoomInBtn, "+", false, hoveredZone == "zin", cardPal, cardPal.CardBg, pal.PrimaryText, 12f);
+            DrawZoomSlider(g, rectZoomSliderTrack, magnifier.CurrentZoom, isUltra, cardPal, false);
 
             // The tag rectangle is passed only without Ultra. With Ultra the button draws its own
             // ↻ icon, and the badge text argument is not shown.
-            DrawCycleFeatureButton(g, rectEngineCycleBtn, GetEngineCycleLabel(magnifier.CurrentEngine, false), cp5Pal,
+            DrawCycleFeatureButton(g, rectEngineCycleBtn, GetEngineCycleLabel(magnifier.CurrentEngine, false), cardPal,
                 pal.AccentColor, hoveredZone == "eng_cycle", false, Color.Empty,
                 !isUltra ? rectEngineUltraTag : Rectangle.Empty, hoveredZone == "eng_ultra", isUltra ? "↻" : "✦ Ultra", 10f);
 
             // 浓墨模式下的浓度调节行
-            if (!rectInkDepthRow.IsEmpty) DrawInkDepthStepperRow(g, cp5Pal);
+            if (!rectInkDepthRow.IsEmpty) DrawInkDepthStepperRow(g, cardPal);
 
-            DrawCycleFeatureButton(g, rectFrameCycleBtn, GetFrameCycleLabel(magnifier.CurrentSizeIndex, magnifier.IsCustomStretchedSize, magnifier.CurrentLensSize, false), cp5Pal,
+            DrawCycleFeatureButton(g, rectFrameCycleBtn, GetFrameCycleLabel(magnifier.CurrentSizeIndex, magnifier.IsCustomStretchedSize, magnifier.CurrentLensSize, false), cardPal,
                 Color.FromArgb(100, 116, 139), hoveredZone == "frame_cycle", false, Color.Empty,
                 !isUltra ? rectFrameUltraTag : Rectangle.Empty, hoveredZone == "frame_ultra", isUltra ? "↻" : "✦ Ultra", 10f);
 
-            DrawCycleFeatureButton(g, rectSkinCycleBtn, GetSkinCycleLabel(magnifier.CurrentSkin, false), cp5Pal,
+            DrawCycleFeatureButton(g, rectSkinCycleBtn, GetSkinCycleLabel(magnifier.CurrentSkin, false), cardPal,
                 magnifier.CurrentBorderColor, hoveredZone == "skin_cycle", true, pal.SwatchColor,
                 !isUltra ? rectSkinUltraTag : Rectangle.Empty, hoveredZone == "skin_ultra", isUltra ? "↻" : "✦ Ultra", 10f);
 
@@ -1119,17 +1119,17 @@ namespace LanveVan
             string guideLabel = guideOn
                 ? (magnifier.CurrentGuide == GuideStyle.AmberBar ? I18n.T("guide_amber") : I18n.T("guide_spot"))
                 : GetLocalizedOffBadge();
-            DrawWebToggleRow(g, rectGuideBtn, guideTitle, guideLabel, guideOn, false, hoveredZone == "guide", cp5Pal, Color.FromArgb(255, 16, 185, 129));
+            DrawWebToggleRow(g, rectGuideBtn, guideTitle, guideLabel, guideOn, false, hoveredZone == "guide", cardPal, Color.FromArgb(255, 16, 185, 129));
 
             bool anchorCenter = magnifier.CursorAnchorMode == CursorAnchor.Center;
             string anchorLabel = anchorCenter ? I18n.T("anchor_center") : I18n.T("anchor_br");
-            DrawAnchorOptionRow(g, rectAnchorBtn, GetLocalizedAnchorPrefix(), anchorLabel, anchorCenter, hoveredZone == "anchor", cp5Pal);
+            DrawAnchorOptionRow(g, rectAnchorBtn, GetLocalizedAnchorPrefix(), anchorLabel, anchorCenter, hoveredZone == "anchor", cardPal);
 
             // 推广卡片
-            DrawPromoCustomizationCard(g, cp5Pal);
+            DrawPromoCustomizationCard(g, cardPal);
 
             // 语言选择框
-            DrawBottomLanguageComboBox(g, rectLangBtn, cp5Pal, langPopupForm != null && langPopupForm.Visible, hoveredZone == "lang");
+            DrawBottomLanguageComboBox(g, rectLangBtn, cardPal, langPopupForm != null && langPopupForm.Visible, hoveredZone == "lang");
 
             string actText = mode == EntitlementMode.Ultra
                 ? ("✦ " + I18n.T("badge_ultra") + " · " + LicenseSecurityManager.GetHardwareFingerprint().Substring(0, 10))
@@ -1138,7 +1138,7 @@ namespace LanveVan
             Color actFg = Color.FromArgb(30, 64, 175);
             DrawOutlinedLightButton(g, rectActivateBtn, actText, actBg, Color.FromArgb(147, 197, 253), actFg, 9.6f);
 
-            DrawOutlinedLightButton(g, rectReferFriendBtn, I18n.T("btn_refer_friend"), hoveredZone == "refer" ? Color.FromArgb(241, 245, 249) : cp5Pal.CardBg, Color.FromArgb(203, 213, 225), pal.PrimaryText, 9.5f);
+            DrawOutlinedLightButton(g, rectReferFriendBtn, I18n.T("btn_refer_friend"), hoveredZone == "refer" ? Color.FromArgb(241, 245, 249) : cardPal.CardBg, Color.FromArgb(203, 213, 225), pal.PrimaryText, 9.5f);
             DrawThemeButton(g, rectLegalBtn, I18n.T("btn_legal"), false, hoveredZone == "legal", pal, pal.CardBg, pal.SecondaryText, 9.0f);
             DrawThemeButton(g, rectManualBtn, I18n.T("btn_manual"), false, hoveredZone == "manual", pal, pal.CardBg, pal.AccentColor, 9.4f);
 
@@ -1215,14 +1215,14 @@ namespace LanveVan
                 g.DrawPath(pen, gp);
             }
 
-            Color lineCol1 = pal.IsDarkTheme ? Color.White : Color.FromArgb(255, 15, 23, 42);
-            Color lineCol2 = pal.IsDarkTheme ? Color.FromArgb(255, 203, 213, 225) : Color.FromArgb(255, 100, 116, 139);
+            Color titleCol = pal.IsDarkTheme ? Color.White : Color.FromArgb(255, 15, 23, 42);
+            Color subCol = pal.IsDarkTheme ? Color.FromArgb(255, 203, 213, 225) : Color.FromArgb(255, 100, 116, 139);
 
-            Rectangle sub1Rect = new Rectangle(rectPromoCard.X + 6, rectPromoCard.Y + 3, rectPromoCard.Width - 12, 18);
-            DrawAutoFitLine(g, sub1Rect, I18n.T("promo_card_title"), 9.8f, 7.8f, lineCol1, FontStyle.Bold, StringAlignment.Center);
+            Rectangle titleRect = new Rectangle(rectPromoCard.X + 6, rectPromoCard.Y + 3, rectPromoCard.Width - 12, 18);
+            DrawAutoFitLine(g, titleRect, I18n.T("promo_card_title"), 9.8f, 7.8f, titleCol, FontStyle.Bold, StringAlignment.Center);
 
-            Rectangle sub2Rect = new Rectangle(rectPromoCard.X + 6, rectPromoCard.Y + 21, rectPromoCard.Width - 12, 16);
-            DrawAutoFitLine(g, sub2Rect, I18n.T("promo_card_sub"), 8.6f, 7.4f, lineCol2, FontStyle.Regular, StringAlignment.Center);
+            Rectangle subRect = new Rectangle(rectPromoCard.X + 6, rectPromoCard.Y + 21, rectPromoCard.Width - 12, 16);
+            DrawAutoFitLine(g, subRect, I18n.T("promo_card_sub"), 8.6f, 7.4f, subCol, FontStyle.Regular, StringAlignment.Center);
             
             bool dlHov = hoveredZone == "promo_download";
             Color dlBg = dlHov ? Color.FromArgb(255, 226, 232, 240) : Color.FromArgb(255, 255, 255, 255);
@@ -1283,10 +1283,10 @@ namespace LanveVan
 
         private void DrawMainPowerButton(Graphics g, Rectangle rect, string mainText, bool active, bool hovered, SkinThemePalette pal, Color bg, Color fg)
         {
-            Color res = hovered ? (active ? Color.FromArgb(254, 205, 211) : Color.FromArgb(167, 243, 208)) : bg;
+            Color fillBg = hovered ? (active ? Color.FromArgb(254, 205, 211) : Color.FromArgb(167, 243, 208)) : bg;
 
             using (GraphicsPath gp = ImageEnhancer.CreateRoundedRectangle(rect, 8))
-            using (SolidBrush br = new SolidBrush(res))
+            using (SolidBrush br = new SolidBrush(fillBg))
             {
                 g.FillPath(br, gp);
                 Color border = active ? Color.FromArgb(253, 164, 175) : Color.FromArgb(110, 231, 183);
@@ -1448,20 +1448,20 @@ namespace LanveVan
             
             // Below 1550px the bar uses smaller fonts for its button labels.
             bool compactW = this.Width < 1550;
-            float tinyFont = compactW ? 8.8f : 9.6f;
+            float btnFontPt = compactW ? 8.8f : 9.6f;
 
             DrawPanelShell(g, pal);
 
-            int zoomBtnStartX = rectHeaderDrag.X + 6;
-            DrawDragGripDots(g, zoomBtnStartX, 29, 2, 3, pal.SecondaryText);
+            int headerStartX = rectHeaderDrag.X + 6;
+            DrawDragGripDots(g, headerStartX, 29, 2, 3, pal.SecondaryText);
             // Under 118px of header there is no room for the title, so only a wider Zoom capsule
             // is drawn.
             if (rectHeaderDrag.Width >= 118)
             {
-                using (Font trFont = new Font("Segoe UI", compactW ? 9 : 10.2f, FontStyle.Bold, GraphicsUnit.Point))
-                using (SolidBrush trBr = new SolidBrush(pal.PrimaryText))
+                using (Font titleFont = new Font("Segoe UI", compactW ? 9 : 10.2f, FontStyle.Bold, GraphicsUnit.Point))
+                using (SolidBrush titleBr = new SolidBrush(pal.PrimaryText))
                 {
-                    g.DrawString("ClearRead", trFont, trBr, zoomBtnStartX + 10, 26);
+                    g.DrawString("ClearRead", titleFont, titleBr, headerStartX + 10, 26);
                 }
 
                 float zoomW = compactW ? 34f : 40f;
@@ -1472,25 +1472,25 @@ namespace LanveVan
                     g.FillPath(zoomBg, zoomPath);
                 }
                 using (Font zoomFont = new Font("Segoe UI", 8, FontStyle.Bold, GraphicsUnit.Point))
-                using (SolidBrush zoomInt = new SolidBrush(Color.FromArgb(15, 23, 42)))
+                using (SolidBrush zoomTextBr = new SolidBrush(Color.FromArgb(15, 23, 42)))
                 {
                     StringFormat sfZoom = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-                    g.DrawString("Zoom", zoomFont, zoomInt, zoomCapsule, sfZoom);
+                    g.DrawString("Zoom", zoomFont, zoomTextBr, zoomCapsule, sfZoom);
                 }
             }
             else
             {
-                RectangleF tinyZoom = new RectangleF(zoomBtnStartX + 10, 24, Math.Max(46f, rectHeaderDrag.Width - zoomBtnStartX - 14), 22);
+                RectangleF tinyZoom = new RectangleF(headerStartX + 10, 24, Math.Max(46f, rectHeaderDrag.Width - headerStartX - 14), 22);
                 using (GraphicsPath zoomPath = ImageEnhancer.CreateTrueCapsule(tinyZoom))
                 using (SolidBrush zoomBg = new SolidBrush(Color.FromArgb(255, 245, 158, 11)))
                 {
                     g.FillPath(zoomBg, zoomPath);
                 }
                 using (Font zoomFont = new Font("Segoe UI", 8.2f, FontStyle.Bold, GraphicsUnit.Point))
-                using (SolidBrush zoomInt = new SolidBrush(Color.FromArgb(15, 23, 42)))
+                using (SolidBrush zoomTextBr = new SolidBrush(Color.FromArgb(15, 23, 42)))
                 {
                     StringFormat sfZoom = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-                    g.DrawString("Zoom", zoomFont, zoomInt, tinyZoom, sfZoom);
+                    g.DrawString("Zoom", zoomFont, zoomTextBr, tinyZoom, sfZoom);
                 }
             }
 
@@ -1506,7 +1506,7 @@ namespace LanveVan
             string pinText = magnifier.IsPinned ? ("● " + I18n.T("pin_on")) : I18n.T("pin_off");
             Color pinBg = magnifier.IsPinned ? Color.FromArgb(224, 242, 254) : Color.White;
             Color pinFg = magnifier.IsPinned ? Color.FromArgb(3, 105, 161) : (isUltra ? pal.PrimaryText : pal.SecondaryText);
-            DrawThemeButton(g, rectPinWheelBtn, pinText, magnifier.IsPinned, hoveredZone == "pin", pal, pinBg, pinFg, tinyFont);
+            DrawThemeButton(g, rectPinWheelBtn, pinText, magnifier.IsPinned, hoveredZone == "pin", pal, pinBg, pinFg, btnFontPt);
 
             DrawThemeButton(g, rectZoomOutBtn, "−", false, hoveredZone == "zout", pal, pal.CardBg, pal.PrimaryText, 11.5f);
             DrawThemeButton(g, rectZoomInBtn, "+", false, hoveredZone == "zin", pal, pal.CardBg, pal.PrimaryText, 11.5f);
@@ -1514,33 +1514,33 @@ namespace LanveVan
 
             DrawCycleFeatureButton(g, rectEngineCycleBtn, GetEngineCycleLabel(magnifier.CurrentEngine, true), pal,
                 pal.AccentColor, hoveredZone == "eng_cycle", false, Color.Empty,
-                Rectangle.Empty, false, "↻", tinyFont);
+                Rectangle.Empty, false, "↻", btnFontPt);
 
             DrawCycleFeatureButton(g, rectFrameCycleBtn, GetFrameCycleLabel(magnifier.CurrentSizeIndex, magnifier.IsCustomStretchedSize, magnifier.CurrentLensSize, true), pal,
                 Color.FromArgb(100, 116, 139), hoveredZone == "frame_cycle", false, Color.Empty,
-                Rectangle.Empty, false, "↻", tinyFont);
+                Rectangle.Empty, false, "↻", btnFontPt);
 
             DrawCycleFeatureButton(g, rectSkinCycleBtn, GetSkinCycleLabel(magnifier.CurrentSkin, true), pal,
                 magnifier.CurrentBorderColor, hoveredZone == "skin_cycle", true, pal.SwatchColor,
-                Rectangle.Empty, false, "↻", tinyFont);
+                Rectangle.Empty, false, "↻", btnFontPt);
 
 
             bool guideOn = magnifier.CurrentGuide != GuideStyle.None;
             string guideLabel = (magnifier.CurrentGuide == GuideStyle.None) ? I18n.T("guide_off") : (magnifier.CurrentGuide == GuideStyle.AmberBar ? I18n.T("guide_amber") : I18n.T("guide_spot"));
-            DrawThemeButton(g, rectGuideBtn, guideLabel, guideOn, hoveredZone == "guide", pal, guideOn ? Color.FromArgb(209, 250, 229) : pal.CardBg, guideOn ? Color.FromArgb(6, 95, 70) : pal.PrimaryText, tinyFont);
+            DrawThemeButton(g, rectGuideBtn, guideLabel, guideOn, hoveredZone == "guide", pal, guideOn ? Color.FromArgb(209, 250, 229) : pal.CardBg, guideOn ? Color.FromArgb(6, 95, 70) : pal.PrimaryText, btnFontPt);
 
             bool anchorCenter = magnifier.CursorAnchorMode == CursorAnchor.Center;
             string anchorLabel = anchorCenter ? I18n.T("anchor_center") : I18n.T("anchor_br");
-            DrawThemeButton(g, rectAnchorBtn, anchorLabel, anchorCenter, hoveredZone == "anchor", pal, anchorCenter ? Color.FromArgb(224, 242, 254) : pal.CardBg, anchorCenter ? Color.FromArgb(3, 105, 161) : pal.PrimaryText, tinyFont);
+            DrawThemeButton(g, rectAnchorBtn, anchorLabel, anchorCenter, hoveredZone == "anchor", pal, anchorCenter ? Color.FromArgb(224, 242, 254) : pal.CardBg, anchorCenter ? Color.FromArgb(3, 105, 161) : pal.PrimaryText, btnFontPt);
 
             DrawBottomLanguageComboBox(g, rectLangBtn, pal, langPopupForm != null && langPopupForm.Visible, hoveredZone == "lang");
 
             string actText = mode == EntitlementMode.Ultra ? ("✦ Ultra") : GetLocalizedShort("activate");
             Color actBg = hoveredZone == "activate" ? Color.FromArgb(191, 219, 254) : Color.FromArgb(219, 234, 254);
-            DrawOutlinedLightButton(g, rectActivateBtn, actText, actBg, Color.FromArgb(147, 197, 253), Color.FromArgb(30, 64, 175), tinyFont);
+            DrawOutlinedLightButton(g, rectActivateBtn, actText, actBg, Color.FromArgb(147, 197, 253), Color.FromArgb(30, 64, 175), btnFontPt);
             DrawOutlinedLightButton(g, rectReferFriendBtn, I18n.T("btn_refer_friend"), hoveredZone == "refer" ? Color.FromArgb(241, 245, 249) : Color.White, Color.FromArgb(203, 213, 225), Color.FromArgb(30, 41, 59), compactW ? 8.2f : 8.8f);
-            DrawThemeButton(g, rectLegalBtn, GetLocalizedShort("legal"), false, hoveredZone == "legal", pal, pal.CardBg, pal.PrimaryText, tinyFont);
-            DrawThemeButton(g, rectManualBtn, I18n.T("btn_manual"), false, hoveredZone == "manual", pal, pal.CardBg, pal.AccentColor, tinyFont);
+            DrawThemeButton(g, rectLegalBtn, GetLocalizedShort("legal"), false, hoveredZone == "legal", pal, pal.CardBg, pal.PrimaryText, btnFontPt);
+            DrawThemeButton(g, rectManualBtn, I18n.T("btn_manual"), false, hoveredZone == "manual", pal, pal.CardBg, pal.AccentColor, btnFontPt);
             DrawCollapseDashButton(g, rectCollapseBtn, hoveredZone == "collapse", pal);
 
             Color softBg = hoveredZone == "exit" ? Color.FromArgb(203, 213, 225) : Color.FromArgb(226, 232, 240);
@@ -1773,7 +1773,7 @@ namespace LanveVan
         }
 
         // 轮换式功能按钮：左侧色点或强调条 + 标签 + 右侧 Ultra 标签或 ↻ 图标
-        private void DrawCycleFeatureButton(Graphics g, Rectangle rect, string labelText, SkinThemePalette pal, Color accentColor, bool hovered, bool showLeftColorDot, Color dotColor, Rectangle ultraTagRect, bool ultraTagHovered, string rightBadgeText, float fontSizePx)
+        private void DrawCycleFeatureButton(Graphics g, Rectangle rect, string labelText, SkinThemePalette pal, Color accentColor, bool hovered, bool showLeftColorDot, Color dotColor, Rectangle ultraTagRect, bool ultraTagHovered, string rightBadgeText, float fontSizePt)
         {
             Color bg = hovered ? pal.CardHoverBg : pal.CardBg;
             Color border = hovered ? accentColor : pal.CardBorder;
@@ -1821,8 +1821,8 @@ namespace LanveVan
             int rightReserve = !ultraTagRect.IsEmpty ? rect.Right - ultraTagRect.Left + 4 : (compact ? 18 : 26);
             Rectangle textRect = new Rectangle(textX, rect.Y, Math.Max(30, rect.Right - rightReserve - textX), rect.Height);
 
-            float fontSize = fontSizePx;
-            // fontSizePx is applied as a point size and steps down 0.4pt while above 7.8pt.
+            float fontSize = fontSizePt;
+            // fontSizePt steps down 0.4pt while above 7.8pt.
             for (; fontSize > 7.8f; fontSize -= 0.4f)
             {
                 using (Font testFont = new Font("Microsoft YaHei UI", fontSize, FontStyle.Bold, GraphicsUnit.Point))
@@ -2334,19 +2334,19 @@ namespace LanveVan
             // Left/right distances are divided by the width and top/bottom by the height. On
             // 1920×1080 with the cursor at (400, 400), left gives 400/1920 ≈ 0.21 and top gives
             // 400/1080 ≈ 0.37, so Left wins although both edges are 400px away.
-            double szL = dLeft / Math.Max(1, work.Width);
+            double relLeft = dLeft / Math.Max(1, work.Width);
             // Max(1, …) avoids a division by zero for a zero-sized working area.
-            double szR = dRight / Math.Max(1, work.Width);
-            double szT = dTop / Math.Max(1, work.Height);
-            double szB = dBottom / Math.Max(1, work.Height);
+            double relRight = dRight / Math.Max(1, work.Width);
+            double relTop = dTop / Math.Max(1, work.Height);
+            double relBottom = dBottom / Math.Max(1, work.Height);
 
             // Only a strictly smaller value replaces the candidate, so ties resolve in the order
             // Right, Left, Top, Bottom.
             DockSide candidate = DockSide.Right;
-            double minV = szR;
-            if (szL < minV) { minV = szL; candidate = DockSide.Left; }
-            if (szT < minV) { minV = szT; candidate = DockSide.Top; }
-            if (szB < minV) { minV = szB; candidate = DockSide.Bottom; }
+            double minRel = relRight;
+            if (relLeft < minRel) { minRel = relLeft; candidate = DockSide.Left; }
+            if (relTop < minRel) { minRel = relTop; candidate = DockSide.Top; }
+            if (relBottom < minRel) { minRel = relBottom; candidate = DockSide.Bottom; }
 
             return candidate;
         }
@@ -2909,39 +2909,39 @@ namespace LanveVan
                 }
 
                 // 2. 放大镜手柄
-                using (Pen mnPin = new Pen(Color.FromArgb(75, 15, 23, 42), 16f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round }) g.DrawLine(mnPin, 66.5f, 68.5f, 99f, 101f);
-                using (Pen mnPinInk = new Pen(Color.FromArgb(255, 30, 41, 59), 13f)) g.DrawLine(mnPinInk, 63f, 63f, 70f, 70f);
-                using (Pen mnPinNail = new Pen(Color.FromArgb(255, 226, 232, 240), 6.5f)) g.DrawLine(mnPinNail, 64f, 64f, 69.5f, 69.5f);
-                using (Pen mnPinGrip = new Pen(Color.FromArgb(255, 30, 41, 59), 15.8f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round }) g.DrawLine(mnPinGrip, 68.5f, 68.5f, 99f, 99f);
-                using (LinearGradientBrush pgr = new LinearGradientBrush(new PointF(76, 60), new PointF(60, 76),
+                using (Pen handleShadowPen = new Pen(Color.FromArgb(75, 15, 23, 42), 16f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round }) g.DrawLine(handleShadowPen, 66.5f, 68.5f, 99f, 101f);
+                using (Pen neckPen = new Pen(Color.FromArgb(255, 30, 41, 59), 13f)) g.DrawLine(neckPen, 63f, 63f, 70f, 70f);
+                using (Pen neckHighlightPen = new Pen(Color.FromArgb(255, 226, 232, 240), 6.5f)) g.DrawLine(neckHighlightPen, 64f, 64f, 69.5f, 69.5f);
+                using (Pen handleOutlinePen = new Pen(Color.FromArgb(255, 30, 41, 59), 15.8f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round }) g.DrawLine(handleOutlinePen, 68.5f, 68.5f, 99f, 99f);
+                using (LinearGradientBrush handleGradient = new LinearGradientBrush(new PointF(76, 60), new PointF(60, 76),
                        Color.FromArgb(255, 226, 232, 240), Color.FromArgb(255, 71, 85, 105)))
-                using (Pen mnPinShaft = new Pen(pgr, 10.6f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round })
+                using (Pen handleFillPen = new Pen(handleGradient, 10.6f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round })
                 {
-                    g.DrawLine(mnPinShaft, 68.5f, 68.5f, 99f, 99f);
+                    g.DrawLine(handleFillPen, 68.5f, 68.5f, 99f, 99f);
                 }
-                using (Pen mnPinHi = new Pen(Color.FromArgb(195, 255, 255, 255), 2.5f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round })
+                using (Pen handleHighlightPen = new Pen(Color.FromArgb(195, 255, 255, 255), 2.5f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round })
                 {
-                    g.DrawLine(mnPinHi, 70f, 66.8f, 96.5f, 93.3f);
+                    g.DrawLine(handleHighlightPen, 70f, 66.8f, 96.5f, 93.3f);
                 }
 
-                RectangleF crF = new RectangleF(5f, 5f, 72f, 72f);
-                RectangleF mnF = new RectangleF(9f, 9f, 64f, 64f);
+                RectangleF lensRect = new RectangleF(5f, 5f, 72f, 72f);
+                RectangleF innerRingRect = new RectangleF(9f, 9f, 64f, 64f);
 
                 // 3. 镜面渐变与高光
-                Color mnGmA = mouseInside ? Color.FromArgb(242, 255, 255, 255) : Color.FromArgb(230, 248, 250, 252);
-                Color mnGmB = mouseInside ? Color.FromArgb(220, 226, 232, 240) : Color.FromArgb(204, 203, 213, 225);
-                using (LinearGradientBrush mnGm = new LinearGradientBrush(crF, mnGmA, mnGmB, LinearGradientMode.ForwardDiagonal))
+                Color glassStartColor = mouseInside ? Color.FromArgb(242, 255, 255, 255) : Color.FromArgb(230, 248, 250, 252);
+                Color glassEndColor = mouseInside ? Color.FromArgb(220, 226, 232, 240) : Color.FromArgb(204, 203, 213, 225);
+                using (LinearGradientBrush glassBrush = new LinearGradientBrush(lensRect, glassStartColor, glassEndColor, LinearGradientMode.ForwardDiagonal))
                 {
-                    g.FillEllipse(mnGm, crF);
+                    g.FillEllipse(glassBrush, lensRect);
                 }
-                using (Pen mnHiGlint = new Pen(Color.FromArgb(190, 255, 255, 255), 3f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round })
+                using (Pen glintPen = new Pen(Color.FromArgb(190, 255, 255, 255), 3f) { StartCap = System.Drawing.Drawing2D.LineCap.Round, EndCap = System.Drawing.Drawing2D.LineCap.Round })
                 {
-                    g.DrawArc(mnHiGlint, 15f, 13f, 50f, 32f, 200f, 105f);
+                    g.DrawArc(glintPen, 15f, 13f, 50f, 32f, 200f, 105f);
                 }
 
                 // 4. 镜框外环与内环
-                using (Pen mnBd = new Pen(Color.FromArgb(255, 30, 41, 59), 5.8f)) g.DrawEllipse(mnBd, crF);
-                using (Pen mnTh = new Pen(Color.FromArgb(255, 226, 232, 240), 2.6f)) g.DrawEllipse(mnTh, mnF);
+                using (Pen rimPen = new Pen(Color.FromArgb(255, 30, 41, 59), 5.8f)) g.DrawEllipse(rimPen, lensRect);
+                using (Pen innerRingPen = new Pen(Color.FromArgb(255, 226, 232, 240), 2.6f)) g.DrawEllipse(innerRingPen, innerRingRect);
 
                 // 开启状态指示点
                 if (isMagnifierOn)
@@ -2956,32 +2956,32 @@ namespace LanveVan
 
                 // 5. 黄色标签与 Clear / Read 字样
                 {
-                    RectangleF mnPinRect = new RectangleF(14f, 18, 54, 22);
-                    RectangleF mnPinRect2 = new RectangleF(12f, 41.5f, 58, 21);
+                    RectangleF clearTagRect = new RectangleF(14f, 18, 54, 22);
+                    RectangleF readTextRect = new RectangleF(12f, 41.5f, 58, 21);
 
-                    using (GraphicsPath glPath = ImageEnhancer.CreateRoundedRectangle(Rectangle.Round(mnPinRect), 6))
-                    using (SolidBrush glFbm = new SolidBrush(Color.FromArgb(255, 245, 158, 11)))
-                    using (Pen glStrk = new Pen(Color.FromArgb(255, 15, 23, 42), 1.5f))
+                    using (GraphicsPath tagPath = ImageEnhancer.CreateRoundedRectangle(Rectangle.Round(clearTagRect), 6))
+                    using (SolidBrush tagBrush = new SolidBrush(Color.FromArgb(255, 245, 158, 11)))
+                    using (Pen tagBorderPen = new Pen(Color.FromArgb(255, 15, 23, 42), 1.5f))
                     {
-                        g.FillPath(glFbm, glPath); g.DrawPath(glStrk, glPath);
+                        g.FillPath(tagBrush, tagPath); g.DrawPath(tagBorderPen, tagPath);
                     }
-                    using (FontFamily gf = new FontFamily("Segoe UI"))
+                    using (FontFamily fontFamily = new FontFamily("Segoe UI"))
                     using (StringFormat sfOrb = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
-                    using (GraphicsPath gPath1 = new GraphicsPath())
-                    using (GraphicsPath gPath2 = new GraphicsPath())
-                    using (Pen glOut = new Pen(Color.FromArgb(255, 15, 23, 42), 2.8f))
-                    using (SolidBrush glInF = new SolidBrush(Color.White))
-                    using (Pen glInInk = new Pen(Color.FromArgb(145, 255, 255, 255), 1.1f))
-                    using (SolidBrush glInTxt = new SolidBrush(Color.FromArgb(255, 15, 23, 42)))
+                    using (GraphicsPath clearTextPath = new GraphicsPath())
+                    using (GraphicsPath readTextPath = new GraphicsPath())
+                    using (Pen clearOutlinePen = new Pen(Color.FromArgb(255, 15, 23, 42), 2.8f))
+                    using (SolidBrush clearFillBrush = new SolidBrush(Color.White))
+                    using (Pen readHaloPen = new Pen(Color.FromArgb(145, 255, 255, 255), 1.1f))
+                    using (SolidBrush readFillBrush = new SolidBrush(Color.FromArgb(255, 15, 23, 42)))
                     {
-                        glOut.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
-                        glInInk.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
+                        clearOutlinePen.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
+                        readHaloPen.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
 
-                        gPath1.AddString("Clear", gf, (int)FontStyle.Bold, 16.5f, mnPinRect, sfOrb);
-                        gPath2.AddString("Read", gf, (int)FontStyle.Bold, 16f, mnPinRect2, sfOrb);
+                        clearTextPath.AddString("Clear", fontFamily, (int)FontStyle.Bold, 16.5f, clearTagRect, sfOrb);
+                        readTextPath.AddString("Read", fontFamily, (int)FontStyle.Bold, 16f, readTextRect, sfOrb);
 
-                        g.DrawPath(glOut, gPath1); g.FillPath(glInF, gPath1);
-                        g.DrawPath(glInInk, gPath2); g.FillPath(glInTxt, gPath2);
+                        g.DrawPath(clearOutlinePen, clearTextPath); g.FillPath(clearFillBrush, clearTextPath);
+                        g.DrawPath(readHaloPen, readTextPath); g.FillPath(readFillBrush, readTextPath);
                     }
 
                     // Restores the transform saved before the bounce scaling.

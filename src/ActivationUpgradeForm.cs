@@ -187,13 +187,13 @@ namespace LanveVan
                     g.DrawString("Zoom", fZoom, bZoomTxt, rZoom, sf);
                 }
                 string hdrTitle = isExpired ? I18n.T("act_expired_banner") : I18n.T("act_header_title");
-                Color rScript = p.IsDarkTheme ? Color.FromArgb(248, 113, 113) : Color.FromArgb(220, 38, 38);
-                Color titleColor = isExpired ? rScript : p.PrimaryText;
+                Color expiredRed = p.IsDarkTheme ? Color.FromArgb(248, 113, 113) : Color.FromArgb(220, 38, 38);
+                Color titleColor = isExpired ? expiredRed : p.PrimaryText;
                 using (Font fTitle = new Font("Microsoft YaHei UI", 17f, FontStyle.Bold, GraphicsUnit.Pixel))
                 using (SolidBrush bTitle = new SolidBrush(titleColor))
                 {
                     StringFormat sfTitle = new StringFormat(StringFormatFlags.NoWrap) { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
-                    g.DrawString(hdrTitle, fTitle, bTitle, new RectangleF(210f, 14f, (float)this.Width - 275f, 40f), sfTitle);
+                    g.DrawString(hdrTitle, fTitle, bTitle, new RectangleF(210f, 14f, this.Width - 275f, 40f), sfTitle);
                 }
                 using (Pen pHdrLine = new Pen(p.CardBorder, 1.4f)) g.DrawLine(pHdrLine, 0, headerPanel.Height - 1, headerPanel.Width, headerPanel.Height - 1);
             };

@@ -70,7 +70,7 @@ namespace LanveVan
             var bgOpaque = ThemeManager.PanelBgOpaque;
             // The card background is made opaque so cards and the close button draw solidly over
             // the panel.
-            var cardBga = ThemeManager.Opaque(pal.CardBg);
+            var cardBgOpaque = ThemeManager.Opaque(pal.CardBg);
 
             this.BackColor = bgOpaque;
             if (headerPanel != null)
@@ -89,7 +89,7 @@ namespace LanveVan
             }
             if (topClose != null)
             {
-                topClose.BackColor = cardBga;
+                topClose.BackColor = cardBgOpaque;
                 topClose.ForeColor = pal.PrimaryText;
                 topClose.FlatAppearance.BorderSize = 1;
                 topClose.FlatAppearance.BorderColor = pal.CardBorder;
